@@ -1,0 +1,39 @@
+using System.Windows.Forms;
+using hr.brarerix.mgw.client.message;
+using hr.brarerix.mgw.client.message.notification;
+
+namespace MGWClientSDKSamples
+{
+    /// <summary>
+    /// Every callback here blocks its calling thread until the user dismisses the box.
+    /// </summary>
+    public class MessageListener2Impl : MessageListener2
+    {
+
+        public void mmsReceived(ReceivedMms mms)
+        {
+
+            MessageBox.Show("New MMS received: " + mms, "New MMS", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+
+        }
+
+        public void smsReceived(ReceivedSms sms)
+        {
+
+            MessageBox.Show("New SMS received: " + sms, "New SMS", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+
+        }
+
+        public void deliveryReportReceived(DeliveryReport deliveryReport)
+        {
+            // This overload has no ServiceNotification option, unlike the SMS and MMS handlers, so
+            // the box behaves as a normal application box.
+            MessageBox.Show("DeliveryReport received: " + deliveryReport);
+        }
+
+        public void longSmsReceived(ReceivedLongSmsSegment longSmsSegment)
+        {
+            MessageBox.Show("LongSmsReceived: " + longSmsSegment);
+        }
+    }
+}
