@@ -92,7 +92,7 @@ namespace Samples
             // A comma list "a,b" gives two recipients. Spaces are kept and an empty entry stays in
             // the array; a missing key throws NullReferenceException.
             var to = toList.Split(',');
-            var priority = Priority.Normal;
+            var priority = Priority.NORMAL;
 
             // Stays null if reserveAmount throws, so nothing later uses it.
             Charging charging = null;

@@ -26,8 +26,8 @@ namespace Samples
             var settings = ConfigurationManager.AppSettings;
             var user = settings.Get("lc1.user");
             var requester = settings.Get("lc1.requester");
-            // Accuracy is fixed to tower level, not read from settings.
-            var accuracy = Accuracy.Tower;
+            // Accuracy is fixed to the coarsest (cell-tower) level, not read from settings.
+            var accuracy = Accuracy.Low;
             
             Console.WriteLine();
             Console.WriteLine("----------------------------------------------------");

@@ -35,7 +35,7 @@ namespace Samples
             var toList = settings.Get("mms1.to");
             var to = toList.Split(',');
             var textPart = settings.Get("mms1.part1.text");
-            var priority = Priority.Normal;
+            var priority = Priority.NORMAL;
 
             Charging charging = null;
             
@@ -71,7 +71,7 @@ namespace Samples
         }
 
         /// <summary>
-        /// Sends a text part and a file part with the configured content type, using Encrypted
+        /// Sends a text part and a file part with the configured content type, using HIGH
         /// priority, unlike the other samples.
         /// </summary>
         public void sendMmsMessageWithBinaryAttachments() {
@@ -85,7 +85,7 @@ namespace Samples
             var textPart = settings.Get("mms2.part1.text");
             var binFilename1 = settings.Get("mms2.part2.filename");
             var binCt1 = settings.Get("mms2.part2.ct");
-            var priority = Priority.Encrypted;
+            var priority = Priority.HIGH;
 
             Charging charging = null;
             
@@ -139,7 +139,7 @@ namespace Samples
 
             try {    
                 // Retrieval asks for messages with Normal priority only.
-                var received = messageManager2.receiveMmsMessages(regId, Priority.Normal);
+                var received = messageManager2.receiveMmsMessages(regId, Priority.NORMAL);
                 
                 Console.WriteLine("Received Mms Messages ->");
                 Console.WriteLine("  Count: " + received.Length);

@@ -34,7 +34,7 @@ namespace Samples
             var toList = settings.Get("sms1.to");
             var to = toList.Split(',');
             
-            var priority = Priority.Normal;
+            var priority = Priority.NORMAL;
             // Null means no charge entry goes with the message.
             Charging charging = null;
             
@@ -77,7 +77,7 @@ namespace Samples
             var toList = settings.Get("sms2.to");
             var to = toList.Split(',');
             
-            var priority = Priority.Normal;
+            var priority = Priority.NORMAL;
             Charging charging = null;
             // Milliseconds for Thread.Sleep. A negative value other than -1 throws; -1 blocks
             // forever.

@@ -2,6 +2,8 @@ namespace hr.brarerix.mgw.client.exceptions
 {
 	/// <summary>
 	/// Signals an unknown message. Both constructors pass the cause on to the base class.
+	/// MUnknownMessageException is to be thrown where a message is 
+	/// sent to the server but with no intialised handler.
 	/// </summary>
 	public class MUnknownMessageException : GatewayException
 	{

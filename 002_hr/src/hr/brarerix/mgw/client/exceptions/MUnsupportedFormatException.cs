@@ -2,6 +2,8 @@ using System;
 
 namespace hr.brarerix.mgw.client.exceptions {
 	/// <summary>
+	/// A <code>GatewayException</code> indicating problems 
+	/// when attempting to create an <code>MValue</code> from another object.  
 	/// Passes an underlying cause on to callers as a GatewayException.
 	/// </summary>
 	public class MUnsupportedFormatException : GatewayException {

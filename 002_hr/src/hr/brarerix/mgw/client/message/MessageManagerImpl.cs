@@ -20,7 +20,6 @@ using org.csapi.www.schema.parlayx.sms.v1_0.notification;
 using org.csapi.www.schema.parlayx.common.v1_0;
 
 using System.Xml;
-using hr.brarerix.mgw.common.logging;
 
 
 namespace hr.brarerix.mgw.client.message
