@@ -81,6 +81,8 @@ namespace hr.brarerix.mgw.client.message.notification
                              msg = At();                                                      
                              msg += message_;
                              msg += "\r\n";
+                             _listener.Write(msg);
+                             _listener.Flush();
                          }
                          
                 }

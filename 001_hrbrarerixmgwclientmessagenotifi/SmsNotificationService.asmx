@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="hr.brarerix.mgw.client.message.notification.SmsNotificationService" %>
