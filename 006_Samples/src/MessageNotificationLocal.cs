@@ -32,7 +32,7 @@ namespace Samples
             var listener = new MessageListener();
 
             // register listener
-            msgManager.registerMessageListener(null, listener);
+            msgManager.registerMessageListener(hr.brarerix.mgw.client.message.MessageManager2.REG_ID_ANY, listener);
         }
     }
 }
