@@ -58,8 +58,10 @@ namespace Backend.Tests
 			File.WriteAllText(nginxConf, File.ReadAllText(Path.Combine(site, "nginx.conf.template")).Replace("@PORT@", port.ToString())
 				.Replace("@FASTCGI_PORT@", fastcgiPort.ToString()).Replace("@SITE@", Root).Replace("@RUN@", Path.Combine(Root, "run")));
 			fastcgi = Process.Start(new ProcessStartInfo("fastcgi-mono-server4", "/applications=/remote:" + Root + "/remote,/plugin:" + Root
-				+ "/plugin,/noport:" + Root + "/noport /socket=tcp:127.0.0.1:" + fastcgiPort) { UseShellExecute = false, RedirectStandardOutput = true });
+				+ "/plugin,/noport:" + Root + "/noport /socket=tcp:127.0.0.1:" + fastcgiPort) { UseShellExecute = false });
 			Process.Start("nginx", "-c " + nginxConf + " -e " + Root + "/run/nginx-error.log").WaitForExit();
+			for (int i = 0; i < 600 && !Accepts(fastcgiPort); i++)
+				Thread.Sleep(100);
 			Url = "http://127.0.0.1:" + port + "/";
 		}
 
@@ -80,6 +82,12 @@ namespace Backend.Tests
 					appSettings.Add(new XElement("add", new XAttribute("key", settings[i]), new XAttribute("value", settings[i + 1])));
 			}
 			config.Save(Path.Combine(dir, "Web.config"));
+		}
+
+		static bool Accepts(int port)
+		{
+			try { new TcpClient("127.0.0.1", port).Close(); return true; }
+			catch (SocketException) { return false; }
 		}
 
 		static int FreePort()
