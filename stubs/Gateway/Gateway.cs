@@ -147,8 +147,8 @@ namespace Gateway
 				XElement call = Call(envelope);
 				EndUserIdentifier[] dest = Deref(call, Arg(call, "destinationAddressSet")).Elements()
 					.Select(i => new EndUserIdentifier { value = Deref(call, i).Elements().First().Value }).ToArray();
-				string text = Arg(call, "priority") == null ? null : Deref(call, Arg(call, "priority")).Value.Trim();
-				MessagePriority priority = string.IsNullOrEmpty(text) ? MessagePriority.Default : (MessagePriority)Enum.Parse(typeof(MessagePriority), text);
+				string text = Value(call, "priority");
+				MessagePriority priority = string.IsNullOrEmpty(text) ? MessagePriority.Default : (MessagePriority)Enum.Parse(typeof(MessagePriority), text.Trim());
 				int count;
 				string id = SendMessage(dest, Value(call, "senderAddress"), Value(call, "subject"), priority, parts, out count);
 				return Envelope(w => {
