@@ -334,7 +334,7 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 			request += "<soapenc:Array id=\"id1\" ";
 			request += "xmlns:q3=\"http://www.csapi.org/schema/parlayx/common/v1_0\" ";
 			request += "soapenc:arrayType=\"q3:EndUserIdentifier[" + 
-				System.Convert.ToString(destinationAddressSet.Length - 1) + "]\">";
+				System.Convert.ToString(destinationAddressSet.Length) + "]\">";
 			for(int i = 0 ; i < destinationAddressSet.Length ; i++) 
 			{
 				request += "<Item href=\"#id" + System.Convert.ToString(i + 2) + "\" />";
