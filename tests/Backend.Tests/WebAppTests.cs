@@ -11,10 +11,12 @@ using System.Reflection;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Http;
+using System.Text;
 using System.Threading;
 using System.Xml.Linq;
 using hr.brarerix.mgw.client.message;
 using hr.brarerix.mgw.client.message.notification;
+using hr.brarerix.mgw.client.security;
 using Xunit;
 
 namespace Backend.Tests
@@ -28,6 +30,7 @@ namespace Backend.Tests
 		public string Root = Path.Combine(Path.GetTempPath(), "webapp-" + Guid.NewGuid().ToString("N"));
 		public string Url;
 		public BlockingCollection<string> Remote = new BlockingCollection<string>();
+		public global::Gateway.Gateway Gateway;
 		const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 		Process fastcgi;
 		string nginxConf;
@@ -48,12 +51,16 @@ namespace Backend.Tests
 			RemotingConfiguration.RegisterWellKnownServiceType(typeof(RemoteNotificationManager), "RemoteNotificationManager", WellKnownObjectMode.SingleCall);
 			new MessageManager2Impl("http://127.0.0.1:1/", "u", "p").registerMessageListener("web-test", new Recorder { Received = Remote });
 
+			Directory.CreateDirectory(Path.Combine(Root, "run"));
+			File.WriteAllText(Path.Combine(Root, "run", "gateway.config"), "account user pw\nsubscriber tel:+1001 10.00 0 0\n"
+				+ "registration WEB-MMS tel:7005 mm=http://127.0.0.1:" + port + "/plugin/NotificationService.asmx\n");
+			Gateway = global::Gateway.Gateway.Start(Path.Combine(Root, "run", "gateway.config"), FreePort());
+
 			Copy(site, "remote", "RemoteNotificationManagerPort", remotingPort.ToString(), "NotificationManagerAssembly", null, "NotificationManagerClass", null);
 			Copy(site, "plugin", "NotificationManagerAssembly", typeof(RecordingNotificationManager).Assembly.Location,
-				"NotificationManagerClass", typeof(RecordingNotificationManager).FullName, "RecordFile", Path.Combine(Root, "plugin.txt"));
+				"NotificationManagerClass", typeof(RecordingNotificationManager).FullName, "RecordFile", Path.Combine(Root, "plugin.txt"), "ReceiveMessagePortUrl", Gateway.BaseUrl + "ReceiveMessagePort");
 			Copy(site, "noport", "RemoteNotificationManagerPort", null, "NotificationManagerAssembly", null, "NotificationManagerClass", null);
 
-			Directory.CreateDirectory(Path.Combine(Root, "run"));
 			nginxConf = Path.Combine(Root, "run", "nginx.conf");
 			File.WriteAllText(nginxConf, File.ReadAllText(Path.Combine(site, "nginx.conf.template")).Replace("@PORT@", port.ToString())
 				.Replace("@FASTCGI_PORT@", fastcgiPort.ToString()).Replace("@SITE@", Root).Replace("@RUN@", Path.Combine(Root, "run")));
@@ -104,6 +111,7 @@ namespace Backend.Tests
 			Process.Start("nginx", "-c " + nginxConf + " -e " + Root + "/run/nginx-error.log -s stop").WaitForExit();
 			fastcgi.Kill();
 			fastcgi.WaitForExit();
+			Gateway.Stop();
 			Directory.Delete(Root, true);
 		}
 	}
@@ -121,7 +129,16 @@ namespace Backend.Tests
 	// listener appends what it is handed to the site's RecordFile.
 	public class RecordingNotificationManager : NotificationManager, MessageListener
 	{
-		public MessageManager messageManager { get { return new MessageManagerImpl(); } }
+		public MessageManager messageManager
+		{
+			get
+			{
+				MessageManagerImpl manager = new MessageManagerImpl();
+				manager.ReceiveMessagePortUrl = ConfigurationManager.AppSettings["ReceiveMessagePortUrl"];
+				manager.RouteCredentialsHandler = new SingleRouteCredentialsHandler { Username = "user", Password = "pw" };
+				return manager;
+			}
+		}
 		public MessageListener messageListener { get { return this; } }
 		void Record(string line) { File.AppendAllText(ConfigurationManager.AppSettings["RecordFile"], line + "\n"); }
 		public void smsReceived(SmsMessage sms, string endUserAddress, string serviceAddress, Priority priority, string routeId) { Record("sms " + sms.Text + " " + endUserAddress + " " + routeId); }
@@ -212,6 +229,20 @@ namespace Backend.Tests
 		public void MmNotificationIsHandledByThePlugin(string text, string recorded)
 		{
 			Mm("plugin", text);
+			Recorded(recorded);
+		}
+
+		[Fact]
+		public void MmsPushedByTheGatewayReachesThePluginWithItsParts()
+		{
+			MmsMessage mms = new MmsMessage("Holiday");
+			mms.addPart(new MmsPart("Greetings from the web app"));
+			new MessageManager2Impl(site.Gateway.BaseUrl, "user", "pw").sendMessage(mms, new[] { "tel:7005" }, "tel:+1001", Priority.NORMAL, null);
+			Recorded("mms MmsMessage {Subject: Holiday, Parts: MmsPart {Bytes (Base64): " + Convert.ToBase64String(Encoding.UTF8.GetBytes("Greetings from the web app")));
+		}
+
+		void Recorded(string recorded)
+		{
 			string file = Path.Combine(site.Root, "plugin.txt");
 			for (int i = 0; i < 600 && !(File.Exists(file) && File.ReadAllText(file).Contains(recorded)); i++)
 				Thread.Sleep(100);
