@@ -257,6 +257,7 @@ namespace Gateway
 		{
 			if (s.Balance < amount) throw new GatewayFault("PolicyException", "balance " + s.Balance + " is less than " + amount);
 			s.Balance -= amount;
+			Console.WriteLine("  balance now " + s.Balance);
 		}
 
 		string Reserve(EndUserIdentifier user, decimal amount)

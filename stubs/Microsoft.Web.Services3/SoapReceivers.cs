@@ -1,8 +1,8 @@
 // Stand-in for WSE 3.0 (Microsoft.Web.Services3: EndpointReference, SoapReceivers) and the HttpSys
 // receiver sample (Microsoft.Samples.HttpSys: ReceiverProp, ReceiverResolver, WsdlEnabledReceiver),
 // with only the members NotificationManager2 calls. SoapReceivers.Add listens with HttpListener at
-// the endpoint's URL; each SOAP 1.1 RPC/encoded POST whose SOAPAction is registered for that URL is
-// read into the parameters of the receiver type's method carrying that action (SoapRpcMethod on
+// the endpoint's URL; each SOAP 1.1 RPC/encoded POST to a URL registered through ReceiverResolver is
+// read into the parameters of the receiver type's method carrying its SOAPAction (SoapRpcMethod on
 // the interfaces it implements), the method runs on a new receiver instance, and an empty RPC
 // response or a SOAP fault with the exception's message goes back.
 using System;
@@ -77,10 +77,10 @@ namespace Microsoft.Samples.HttpSys
 			receivers.Add(prop);
 		}
 
-		internal static bool IsRegistered(string action, Uri location)
+		internal static bool IsRegistered(Uri location)
 		{
 			foreach (ReceiverProp prop in receivers.ToArray()) {
-				if (prop.Action == action && new Uri(prop.Location) == location) {
+				if (new Uri(prop.Location) == location) {
 					return true;
 				}
 			}
@@ -103,8 +103,8 @@ namespace Microsoft.Samples.HttpSys
 		{
 			try {
 				string action = (context.Request.Headers["SOAPAction"] ?? "").Trim('"');
-				if (!ReceiverResolver.IsRegistered(action, location)) {
-					throw new InvalidOperationException("No receiver registered for SOAPAction '" + action + "' at " + location);
+				if (!ReceiverResolver.IsRegistered(location)) {
+					throw new InvalidOperationException("No receiver registered at " + location);
 				}
 				MethodInfo method = null;
 				SoapRpcMethodAttribute rpc = null;
