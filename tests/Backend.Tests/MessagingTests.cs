@@ -1,6 +1,8 @@
+using System;
 using System.Linq;
 using hr.brarerix.mgw.client.exceptions;
 using hr.brarerix.mgw.client.message;
+using hr.brarerix.mgw.client.message.wap;
 using hr.brarerix.mgw.client.security;
 using Xunit;
 
@@ -81,6 +83,16 @@ namespace Backend.Tests
 			Assert.Equal(Priority.HIGH, got.Priority);
 			Assert.Equal(new[] { "hello", "\0\r\n\u00ff" }, got.MmsMessage.Parts.Select(p => new string(p.Bytes.Select(b => (char)b).ToArray())).ToArray());
 			Assert.Equal("application/octet-stream", got.MmsMessage.Parts[1].ContentType);
+		}
+
+		[Fact]
+		public void WapPushTravelsAsItsEncodedSegments()
+		{
+			PushSIMessage push = new PushSIMessage(new string('x', 300), new Uri("http://www.example.com/a"));
+			SendResult r = mm.sendMessageWithResult(push, new[] { "tel:7002" }, "tel:+1001", Priority.NORMAL, null);
+			Assert.Equal(3, r.Count);
+			ReceivedMms got = mm.receiveMmsMessages("REG-2", Priority.DEFAULT).Single();
+			Assert.Equal(push.Attachments.Select(a => a.Bytes), got.MmsMessage.Parts.Select(p => p.Bytes));
 		}
 
 		[Fact]
