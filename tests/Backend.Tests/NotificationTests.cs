@@ -41,25 +41,6 @@ namespace Backend.Tests
 		}
 	}
 
-	/// <summary>Posts notifications the way the gateway does: a SOAP RPC/encoded client with the notification interfaces' attributes.</summary>
-	[WebServiceBinding(Name = "Notification", Namespace = "http://www.csapi.org/wsdl/parlayx/sms/v1_0/notification")]
-	public class GatewayNotifier : SoapHttpClientProtocol
-	{
-		public GatewayNotifier(string url) { Url = url; }
-
-		[SoapRpcMethod("SmsNotification#notifySmsReception", RequestNamespace = "http://www.csapi.org/wsdl/parlayx/sms/v1_0/notification", ResponseNamespace = "http://www.csapi.org/wsdl/parlayx/sms/v1_0/notification")]
-		public void notifySmsReception(string registrationIdentifier, string smsServiceActivationNumber, EndUserIdentifier senderAddress, string message)
-		{
-			Invoke("notifySmsReception", new object[] { registrationIdentifier, smsServiceActivationNumber, senderAddress, message });
-		}
-
-		[SoapRpcMethod("MmNotification#notifyMessageReception", RequestNamespace = "http://www.csapi.org/wsdl/parlayx/mm/v1_0/notification", ResponseNamespace = "http://www.csapi.org/wsdl/parlayx/mm/v1_0/notification")]
-		public void notifyMessageReception(string registrationIdentifier, MessageRef messageRef)
-		{
-			Invoke("notifyMessageReception", new object[] { registrationIdentifier, messageRef });
-		}
-	}
-
 	[Collection("NotificationManager2")]
 	public class NotificationTests
 	{
@@ -99,7 +80,7 @@ namespace Backend.Tests
 			MessageManager2Impl manager = new MessageManager2Impl("http://127.0.0.1:1/", "user", "secret");
 			Listener2 listener = new Listener2();
 			manager.registerMessageListener(MessageManager2.REG_ID_ANY, listener);
-			GatewayNotifier gateway = new GatewayNotifier(listeners.SmsUrl);
+			var gateway = new global::Gateway.Notifier { Url = listeners.SmsUrl };
 
 			gateway.notifySmsReception("any-1", "1234", Tel("385911111"), "hello <there> & čao");
 			ReceivedSms sms = listener.Next<ReceivedSms>();
@@ -119,7 +100,7 @@ namespace Backend.Tests
 			Listener2 r1 = new Listener2(), any = new Listener2();
 			new MessageManager2Impl("http://127.0.0.1:1/", "user", "secret").registerMessageListener("R1-routing", r1);
 			new MessageManager2Impl("http://127.0.0.1:1/", "user", "secret").registerMessageListener(MessageManager2.REG_ID_ANY, any);
-			GatewayNotifier gateway = new GatewayNotifier(listeners.SmsUrl);
+			var gateway = new global::Gateway.Notifier { Url = listeners.SmsUrl };
 
 			gateway.notifySmsReception("R1-routing", "1234", Tel("1"), "for R1");
 			gateway.notifySmsReception("R2-routing", "1234", Tel("2"), "for R2");
@@ -136,13 +117,13 @@ namespace Backend.Tests
 			new MessageManagerImpl().registerMessageListener("route-first-api", listener);
 
 			// A message reference without identifier and subject is an SMS to MessageHandler.
-			new GatewayNotifier(listeners.MmUrl).notifyMessageReception("route-first-api", new MessageRef {
+			new global::Gateway.Notifier { Url = listeners.MmUrl }.notifyMessageReception("route-first-api", new MessageRef {
 				messageServiceActivationNumber = "5555", senderAddress = Tel("38591"), priority = MessagePriority.High, message = "hi" });
 			object[] sms;
 			Assert.True(listener.Got.TryTake(out sms, 10000));
 			Assert.Equal(new object[] { "hi", "38591", "5555", Priority.HIGH, "route-first-api" }, sms);
 
-			new GatewayNotifier(listeners.SmsUrl).notifySmsReception("route-first-api", "5555", Tel("38592"), "ID:ab-12 STAT:DeliveryImpossible");
+			new global::Gateway.Notifier { Url = listeners.SmsUrl }.notifySmsReception("route-first-api", "5555", Tel("38592"), "ID:ab-12 STAT:DeliveryImpossible");
 			object[] status;
 			Assert.True(listener.Got.TryTake(out status, 10000));
 			Assert.Equal(new object[] { "ab-12", "38592", Status.DeliveryImpossible, "5555", "route-first-api" }, status);
@@ -154,7 +135,7 @@ namespace Backend.Tests
 			// An MMS makes MessageHandler fetch its attachments, which needs a RouteCredentialsHandler.
 			new MessageManagerImpl().registerMessageListener("route-no-credentials", new Listener());
 			SoapException fault = Assert.Throws<SoapException>(() =>
-				new GatewayNotifier(listeners.MmUrl).notifyMessageReception("route-no-credentials", new MessageRef {
+				new global::Gateway.Notifier { Url = listeners.MmUrl }.notifyMessageReception("route-no-credentials", new MessageRef {
 					messageRefIdentifier = "mms-1", messageServiceActivationNumber = "5555", senderAddress = Tel("38591"), subject = "pic" }));
 			Assert.Contains("RouteCredentialsHandler has to be set", fault.Message);
 		}
