@@ -11,6 +11,11 @@ namespace MGWClientSDKSamples
     /// </summary>
     public class MessageListenerImpl : MessageListener
     {
+        /// <summary>
+        /// Mono's Windows Forms crashes when two threads open their first boxes at the same
+        /// moment, so the boxes are shown one at a time.
+        /// </summary>
+        private static readonly object boxLock = new object();
 
         public void deliveryStatusReceived(string messageId, DeliveryStatusInfo deliveryStatusInfo, string serviceAddress, string routeId)
         {
@@ -23,7 +28,8 @@ namespace MGWClientSDKSamples
 
             // ServiceNotification lets the box appear with no owner window, even from a thread
             // without a message loop; it cannot take an owner.
-            MessageBox.Show(text, "New delivery status", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+            lock (boxLock)
+                MessageBox.Show(text, "New delivery status", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
         }
 
         public void mmsReceived(MmsMessage mmsMessage, string endUserAddress, string serviceAddress, Priority priority, string routeId)
@@ -32,14 +38,16 @@ namespace MGWClientSDKSamples
             // its ToString.
             String text = "New MMS received: " + mmsMessage;
 
-            MessageBox.Show(text, "New MMS", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+            lock (boxLock)
+                MessageBox.Show(text, "New MMS", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
 
         }
 
         public void smsReceived(SmsMessage smsMessage, string endUserAddress, string serviceAddress, Priority priority, string routeId)
         {
 
-            MessageBox.Show("New SMS received: " + smsMessage, "New SMS", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+            lock (boxLock)
+                MessageBox.Show("New SMS received: " + smsMessage, "New SMS", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
 
         }
     }
