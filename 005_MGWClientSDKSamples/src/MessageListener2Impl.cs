@@ -9,18 +9,25 @@ namespace MGWClientSDKSamples
     /// </summary>
     public class MessageListener2Impl : MessageListener2
     {
+        /// <summary>
+        /// Mono's Windows Forms garbles or crashes boxes that two threads open at the same moment,
+        /// so the boxes are shown one at a time.
+        /// </summary>
+        private static readonly object boxLock = new object();
 
         public void mmsReceived(ReceivedMms mms)
         {
 
-            MessageBox.Show("New MMS received: " + mms, "New MMS", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+            lock (boxLock)
+                MessageBox.Show("New MMS received: " + mms, "New MMS", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
 
         }
 
         public void smsReceived(ReceivedSms sms)
         {
 
-            MessageBox.Show("New SMS received: " + sms, "New SMS", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+            lock (boxLock)
+                MessageBox.Show("New SMS received: " + sms, "New SMS", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
 
         }
 
@@ -28,12 +35,14 @@ namespace MGWClientSDKSamples
         {
             // This overload has no ServiceNotification option, unlike the SMS and MMS handlers, so
             // the box behaves as a normal application box.
-            MessageBox.Show("DeliveryReport received: " + deliveryReport);
+            lock (boxLock)
+                MessageBox.Show("DeliveryReport received: " + deliveryReport);
         }
 
         public void longSmsReceived(ReceivedLongSmsSegment longSmsSegment)
         {
-            MessageBox.Show("LongSmsReceived: " + longSmsSegment);
+            lock (boxLock)
+                MessageBox.Show("LongSmsReceived: " + longSmsSegment);
         }
     }
 }
