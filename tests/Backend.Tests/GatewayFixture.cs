@@ -16,10 +16,7 @@ namespace Backend.Tests
 
 		public GatewayFixture()
 		{
-			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-			free.Start();
-			int port = ((IPEndPoint)free.LocalEndpoint).Port;
-			free.Stop();
+			int port = FreePort();
 			string config = Path.GetTempFileName();
 			File.WriteAllText(config, "volume-rate 0.01\naccount user pw\n"
 				+ "subscriber tel:+1001 10.00 45.8150 15.9819\nsubscriber tel:+1002 10.00 45.3271 14.4422\n"
@@ -30,6 +27,15 @@ namespace Backend.Tests
 		}
 
 		public string Url { get { return gateway.BaseUrl; } }
+
+		public static int FreePort()
+		{
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			return port;
+		}
 
 		public void Dispose()
 		{

@@ -22,8 +22,8 @@ namespace Backend.Tests
 	/// <summary>The local SMS and MM listeners, started once on free ports.</summary>
 	public class LocalListeners
 	{
-		public readonly string SmsUrl = "http://127.0.0.1:" + FreePort() + "/sms";
-		public readonly string MmUrl = "http://localhost:" + FreePort() + "/mm";
+		public readonly string SmsUrl = "http://127.0.0.1:" + GatewayFixture.FreePort() + "/sms";
+		public readonly string MmUrl = "http://localhost:" + GatewayFixture.FreePort() + "/mm";
 
 		public LocalListeners()
 		{
@@ -31,14 +31,6 @@ namespace Backend.Tests
 			NotificationManager2.getManager().StartLocalMmListener(MmUrl);
 		}
 
-		private static int FreePort()
-		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint) l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
-		}
 	}
 
 	[Collection("NotificationManager2")]

@@ -31,7 +31,7 @@ namespace Backend.Tests
 			string samplesConfig = File.ReadAllText(Path.Combine(Dir, "Samples.exe.config"));
 			foreach (string port in new[] { "8310", "8311", "8312", "8330" })
 			{
-				string free = FreePort().ToString();
+				string free = GatewayFixture.FreePort().ToString();
 				gatewayConfig = gatewayConfig.Replace(":" + port + "/", ":" + free + "/");
 				samplesConfig = samplesConfig.Replace(":" + port + "/", ":" + free + "/").Replace("\"" + port + "\"", "\"" + free + "\"");
 			}
@@ -40,14 +40,6 @@ namespace Backend.Tests
 			gateway = global::Gateway.Gateway.Start(Path.Combine(Dir, "gateway.config"), 0);
 		}
 
-		static int FreePort()
-		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
-		}
 
 		/// <summary>
 		/// notifyLocal and notifyRemote wait on Console.ReadKey, which needs a terminal: those run

@@ -42,7 +42,7 @@ namespace Backend.Tests
 				site = Path.GetDirectoryName(site.TrimEnd('/'));
 			site = Path.Combine(site, "001_hrbrarerixmgwclientmessagenotifi");
 
-			int remotingPort = FreePort(), port = FreePort(), fastcgiPort = FreePort();
+			int remotingPort = GatewayFixture.FreePort(), port = GatewayFixture.FreePort(), fastcgiPort = GatewayFixture.FreePort();
 			HttpChannel channel = new HttpChannel(new Hashtable { { "name", "webapp-tests" }, { "port", remotingPort }, { "bindTo", "127.0.0.1" } }, null, null);
 			// Mono's channel then answers only requests for host 127.0.0.1, and the site calls localhost.
 			object server = typeof(HttpChannel).GetField("server", Private).GetValue(channel), listener = typeof(HttpServerChannel).GetField("listener", Private).GetValue(server);
@@ -54,7 +54,7 @@ namespace Backend.Tests
 			Directory.CreateDirectory(Path.Combine(Root, "run"));
 			File.WriteAllText(Path.Combine(Root, "run", "gateway.config"), "account user pw\nsubscriber tel:+1001 10.00 0 0\n"
 				+ "registration WEB-MMS tel:7005 mm=http://127.0.0.1:" + port + "/plugin/NotificationService.asmx\n");
-			Gateway = global::Gateway.Gateway.Start(Path.Combine(Root, "run", "gateway.config"), FreePort());
+			Gateway = global::Gateway.Gateway.Start(Path.Combine(Root, "run", "gateway.config"), GatewayFixture.FreePort());
 
 			Copy(site, "remote", "RemoteNotificationManagerPort", remotingPort.ToString(), "NotificationManagerAssembly", null, "NotificationManagerClass", null);
 			Copy(site, "plugin", "NotificationManagerAssembly", typeof(RecordingNotificationManager).Assembly.Location,
@@ -97,14 +97,6 @@ namespace Backend.Tests
 			catch (SocketException) { return false; }
 		}
 
-		static int FreePort()
-		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
-		}
 
 		public void Dispose()
 		{
