@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.Net;
-using System.Net.Sockets;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using hr.brarerix.mgw.client.message;
