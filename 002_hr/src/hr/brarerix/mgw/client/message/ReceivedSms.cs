@@ -21,6 +21,13 @@ namespace hr.brarerix.mgw.client.message {
       this.regId = regId;
     }
 
+    /// <summary>
+    /// Holds an incoming SMS. The constructor checks no argument, so any field may be null.
+    /// </summary>
+    public ReceivedSms(string registrationIdentifier, string text, string senderAddress, string destinationAddress)
+      : this(text == null ? null : new SmsMessage(text), senderAddress, destinationAddress, registrationIdentifier) {
+    }
+
 
     /// <summary>
     /// Gets a copy of the received message.
@@ -29,6 +36,15 @@ namespace hr.brarerix.mgw.client.message {
       get { 
         // This returns the instance passed to the constructor. No new copy is made here.
         return sms;
+      }
+    }
+    
+    /// <summary>
+    /// Gets the SMS text, or null when there is no message.
+    /// </summary>
+    public string Text {
+      get {
+        return sms == null ? null : sms.Text;
       }
     }
     
