@@ -40,9 +40,12 @@ namespace hr.brarerix.mgw.client.message.notification
 		public static LogHandler GetInstance()
 		{
 			// One instance is created on first use, so the listener is registered once rather than
-			// once per call.
-			if(_instance == null)
-				_instance = new LogHandler();
+			// once per call, also when two threads log for the first time together.
+			lock(typeof(LogHandler))
+			{
+				if(_instance == null)
+					_instance = new LogHandler();
+			}
 			return _instance;
 		}
 
