@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -33,6 +34,26 @@ namespace Backend.Tests
 			SendResult r = mm.sendMessageWithResult(mms, new[] { "tel:+1001", "tel:+999" }, "tel:+1002", Priority.NORMAL, null);
 			Assert.Equal(3, r.Count);
 			Assert.Equal(new[] { "+1001", "+999" }, mm.getMessageDeliveryStatus(r.MessageId).Select(s => s.EndUserAddress).ToArray());
+		}
+
+		[Fact]
+		public void MmsWithResultGivesUpAfterTheManagersTimeout()
+		{
+			TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+			silent.Start();
+			try
+			{
+				MessageManager2Impl mm = new MessageManager2Impl("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/", "user", "pw") { Timeout = 1000 };
+				MmsMessage mms = new MmsMessage("subject");
+				mms.addPart(new MmsPart("hello"));
+				DateTime start = DateTime.Now;
+				Assert.Throws<MRemoteException>(() => mm.sendMessageWithResult(mms, new[] { "tel:+1001" }, "tel:+1002", Priority.NORMAL, null));
+				Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(30));
+			}
+			finally
+			{
+				silent.Stop();
+			}
 		}
 
 		[Fact]

@@ -42,6 +42,9 @@ namespace Backend.Tests
 				.Concat(B(0x08, 0x01))                                       // action signal-high, END of attributes
 				.Concat(Str("Hello")).Concat(B(0x01, 0x01)).ToArray();       // END indication, END si
 			Assert.Equal(expected, SinglePdu(push));
+			// An empty item array encodes like none.
+			Assert.Equal(expected, SinglePdu(new PushSIMessage("Hello", new Uri("http://www.example.com/a"), hr.brarerix.mgw.client.message.wap.Action.SIGNAL_HIGH,
+				new DateTime(2026, 12, 14, 10, 30, 0), new DateTime(2026, 12, 31), "1", new InfoItem[0])));
 		}
 
 		[Fact]

@@ -38,7 +38,7 @@ namespace hr.brarerix.mgw.client.common
         /// Keyed listener registry shared with subclasses; Hashtable allows one value per key, so
         /// registering again under a key replaces the earlier listener.
         /// </summary>
-        protected System.Collections.Hashtable listeners = new System.Collections.Hashtable();
+        protected System.Collections.Hashtable listeners = System.Collections.Hashtable.Synchronized(new System.Collections.Hashtable());
 
         /// <summary>
         /// Called on every ServerURL assignment, after serverURL has been normalised, so

@@ -58,7 +58,7 @@ namespace hr.brarerix.mgw.client.exceptions {
 		GatewayException MessageGetException(string exceptionName, string message, Exception exception) {
 
 			// This is the same table as MessageHandleException, but the typed exception is handed
-			// back to the caller for most names.
+			// back to the caller.
 			if(String.Compare(exceptionName, "MessageTooLongException", true)==0) {
 				return new MMessageTooLongException(message, exception);
 			} else if(String.Compare(exceptionName, "UnknownEndUserException", true)==0) {
@@ -78,7 +78,7 @@ namespace hr.brarerix.mgw.client.exceptions {
 			} else if(String.Compare(exceptionName, "UnknownRegistrationIdentifierException", true)==0) {
 				return new MUnknownRegistrationIdentifierException(message, exception);
 			} else if(String.Compare(exceptionName, "UnknownMessageException", true)==0) {
-				throw new MUnknownMessageException(message, exception);
+				return new MUnknownMessageException(message, exception);
 			}		
 			return new GatewayException(exceptionName, message, exception);		
 		}

@@ -103,9 +103,9 @@ namespace hr.brarerix.mgw.client.location {
 		public override int GetHashCode() {
 			// Coordinates are rounded to whole degrees for the hash, e.g. 15.6 gives 16. Locations
 			// that Equals treats as equal therefore get the same hash.
-			int result = Longitude == 0 ?
+			int result = Longitude == 0 || Double.IsNaN(Longitude) ?
 				0 : Convert.ToInt32(Longitude);
-			result = 29 * result + (Latitude == 0 ?
+			result = 29 * result + (Latitude == 0 || Double.IsNaN(Latitude) ?
 				0 : Convert.ToInt32(Latitude));
 			result = 29 * result + Accuracy.GetHashCode();
 			result = 29 * result + Time.GetHashCode();

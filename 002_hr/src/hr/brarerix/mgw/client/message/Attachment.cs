@@ -197,10 +197,10 @@ namespace hr.brarerix.mgw.client.message {
 					continue;
 				}
 				// A malformed parameter throws inside this block and is skipped, and parsing goes
-				// on with the next token. For example, a token without '=' makes LastIndexOf
-				// return -1, and Substring throws.
+				// on with the next token. For example, a token without '=' makes IndexOf
+				// return -1, and Substring throws. The key ends at the first '=', so a value may hold '='.
 				try {
-					int lastIndexOfEqSign = cToken.LastIndexOf('=', cToken.Length - 1);
+					int lastIndexOfEqSign = cToken.IndexOf('=');
 					string cparameterKey = cToken.Substring(0, lastIndexOfEqSign);
 					string cparameterValue = cToken.Substring(lastIndexOfEqSign + 1,
 						cToken.Length - lastIndexOfEqSign - 1);
@@ -211,7 +211,7 @@ namespace hr.brarerix.mgw.client.message {
 					if (cparameterValue[0] == '"') {
 						cparameterValue = cparameterValue.Remove(0, 1);
 					}
-					cparameterValue.Trim();
+					cparameterValue = cparameterValue.Trim();
 					cparameterKey = cparameterKey.Trim();
 					// Keys match ignoring case. The id value also loses its angle brackets, e.g.
 					// id="<a1>" gives "a1".

@@ -26,7 +26,7 @@ namespace hr.brarerix.mgw.client.message
 			// The null check has to come first because ToString reads image.Length and
 			// Base64-encodes the whole array. A null image would make ToString throw.
 			if(image == null) {
-				throw new ArgumentNullException("Binary content (image) must be set and can't be null.");
+				throw new ArgumentNullException("image", "Binary content (image) must be set and can't be null.");
 			} // end of if ()
 			// The caller's array is stored as it is, and the cast does not copy it. Later changes
 			// the caller makes to it show up in Image and in what gets sent.

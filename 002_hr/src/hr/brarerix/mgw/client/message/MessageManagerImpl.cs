@@ -60,7 +60,7 @@ namespace hr.brarerix.mgw.client.message
 		/// Maps a route ID to its MessageHandler. Keys are never null, because the any-route
 		/// registration is held in defaultListener instead.
 		/// </summary>
-		private Hashtable listeners = new Hashtable();
+		private Hashtable listeners = Hashtable.Synchronized(new Hashtable());
 		private MessageHandler defaultListener;
 
 		/// <summary>

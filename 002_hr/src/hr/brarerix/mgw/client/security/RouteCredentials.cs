@@ -34,7 +34,7 @@ namespace hr.brarerix.mgw.client.security {
 			if (this == o) {
 				return true;
 			}
-			if (o.GetType() != typeof(RouteCredentials)) {
+			if (o == null || o.GetType() != typeof(RouteCredentials)) {
 				return false;
 			}
 			RouteCredentials rc = (RouteCredentials) o;

@@ -44,7 +44,7 @@ namespace hr.brarerix.mgw.client.message.notification
             // The prefix is matched case-insensitively, so "tel:12345" becomes "12345" before it
             // is logged and handed to the listener.
             if (endUserAddress.StartsWith("tel:", StringComparison.InvariantCultureIgnoreCase)) {
-                endUserAddress = endUserAddress.Replace("tel:", "");
+                endUserAddress = endUserAddress.Substring("tel:".Length);
             }
 
             LoggingManager.WriteLog("Received call on operation 'notifyMessageReception'(MmNotificationPort): source=" + endUserAddress +

@@ -35,7 +35,7 @@ namespace hr.brarerix.mgw.client.message.notification {
 		/// Maps registration ID to its receiver. Hashtable keys cannot be null, so the null ID is
 		/// kept in defaultReceiver instead.
 		/// </summary>
-		private Hashtable map = new Hashtable();
+		private Hashtable map = Hashtable.Synchronized(new Hashtable());
 
 		/// <summary>
 		/// Private, so instances come only through getManager.
@@ -253,8 +253,8 @@ namespace hr.brarerix.mgw.client.message.notification {
 					"Remoting configuration file cannot be null");
 			}
 			if (!File.Exists(configFilePath)) {
-				throw new System.ArgumentException("configFilePath", 
-					"Specified file does not exist");
+				throw new System.ArgumentException("Specified file does not exist",
+					"configFilePath");
 			}
 			RemotingConfiguration.Configure(configFilePath, false);
 		}

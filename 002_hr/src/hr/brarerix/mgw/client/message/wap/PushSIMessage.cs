@@ -98,10 +98,9 @@ namespace hr.brarerix.mgw.client.message.wap
 				attachments[i] = new Attachment(smsBytes, "application/octet-stream");
             }
 
-            // Only the first info item appears in ToString. Items must therefore be null or a
-            // non-empty array.
+            // Only the first info item appears in ToString; null or empty items show nothing.
             String infoItemString =
-                    (infoItems == null ? "" : infoItems[0].ToString());
+                    (infoItems == null || infoItems.Length == 0 ? "" : infoItems[0].ToString());
 
             // Built once here, since every field it reads is readonly.
             toString = "{PushSIMessage text=" + text + " URI=" +

@@ -74,12 +74,12 @@ namespace hr.brarerix.mgw.client.message.wap {
 				DateTime dt = Convert.ToDateTime(message.CreationTime);				
 				// 'Z' is literal text and the time is not converted. It is written in 24-hour form
 				// and must already be UTC.
-				indicationElement.SetAttribute("created", dt.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'"));
+				indicationElement.SetAttribute("created", dt.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", System.Globalization.CultureInfo.InvariantCulture));
 			}
 			
 			if(message.ExpirationTime != null) {
 				DateTime dt = Convert.ToDateTime(message.ExpirationTime);				
-				indicationElement.SetAttribute("si-expires", dt.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'"));
+				indicationElement.SetAttribute("si-expires", dt.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", System.Globalization.CultureInfo.InvariantCulture));
 			}
 
 			if(message.Action != null) {	

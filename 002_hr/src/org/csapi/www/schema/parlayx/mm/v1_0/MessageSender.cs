@@ -201,6 +201,7 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 				transport.Authentication(_username,_password);
 			}
 			
+			transport.Timeout = _timeout;
 			manager.Transport = (ISOAPTransport)transport;
 			ISOAPTransport soap = manager as ISOAPTransport;
 			
