@@ -38,9 +38,9 @@ namespace Backend.Tests
 		public WebAppFixture()
 		{
 			string site = AppContext.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(site, "001_hrbrarerixmgwclientmessagenotifi")))
+			while (!Directory.Exists(Path.Combine(site, "hr.brarerix.mgw.client.message.notification")))
 				site = Path.GetDirectoryName(site.TrimEnd('/'));
-			site = Path.Combine(site, "001_hrbrarerixmgwclientmessagenotifi");
+			site = Path.Combine(site, "hr.brarerix.mgw.client.message.notification");
 
 			int remotingPort = GatewayFixture.FreePort(), port = GatewayFixture.FreePort(), fastcgiPort = GatewayFixture.FreePort();
 			HttpChannel channel = new HttpChannel(new Hashtable { { "name", "webapp-tests" }, { "port", remotingPort }, { "bindTo", "127.0.0.1" } }, null, null);
