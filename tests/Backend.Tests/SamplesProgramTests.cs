@@ -21,7 +21,7 @@ namespace Backend.Tests
 		{
 			string bin = AppDomain.CurrentDomain.BaseDirectory;
 			string root = Path.GetFullPath(Path.Combine(bin, "../../../../.."));
-			string samples = Path.Combine(root, "006_Samples/bin", new DirectoryInfo(bin).Parent.Name, "net48");
+			string samples = Path.Combine(root, "Samples/bin", new DirectoryInfo(bin).Parent.Name, "net48");
 			Directory.CreateDirectory(Dir);
 			foreach (string f in Directory.GetFiles(samples))
 				File.Copy(f, Path.Combine(Dir, Path.GetFileName(f)));
