@@ -13,34 +13,34 @@ namespace hr.brarerix.ems
 		
 		public static IList split(byte[] data, int sourcePort, int destPort)
 		{
-			int len = 1;
+			int segmentCount = 1;
 			// Up to 133 bytes fit one 140-byte message after the 7-byte port header.
 			if (data.Length > (133))
 			{
 				// Each concatenated segment carries 128 data bytes after a 12-byte header; 300
 				// bytes gives (300+127)/128 = 3.
-				len = (data.Length + 127) / 128;
+				segmentCount = (data.Length + 127) / 128;
 			}
-			IList retval = new ArrayList(len);
+			IList retval = new ArrayList(segmentCount);
 			PortNumbers portNum = new PortNumbers(sourcePort, destPort);
 			try
 			{
-				if (len > 1)
+				if (segmentCount > 1)
 				{
 					Concatenation ec = new Concatenation();
 					ec.generateRandomRef();
-					ec.setMax(len);
+					ec.setMax(segmentCount);
 
-					for (int i = 0; i < len; i++)
+					for (int i = 0; i < segmentCount; i++)
 					{
 						EMSOutputStream os = new EMSOutputStream();
-						// Sequence numbers are 1-based, running from 1 to len.
+						// Sequence numbers are 1-based, running from 1 to segmentCount.
 						ec.setSeq(i + 1);
 						os.Write(portNum);
 						os.Write(ec);
 						byte[] buffer;
 
-						if (i < (len - 1))
+						if (i < (segmentCount - 1))
 						{
 							buffer = new byte[140];
 						}
