@@ -105,10 +105,9 @@ namespace hr.brarerix.mgw.client.message.notification
                 if(Application.Get("NotificationManager") != null)
 				{
 					NotificationManager nm = null;
-					object obj = Application.Get("NotificationManager");
 					// The stored object must be a NotificationManager. Any other type throws here
 					// and is logged, and the request goes on to the remoting fallback.
-					nm = (NotificationManager)obj;
+					nm = (NotificationManager)Application.Get("NotificationManager");
 					ml = nm.messageListener;
 					messageManager = nm.messageManager;
 				}
