@@ -142,10 +142,10 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 					catch (System.Exception)
 					{
 					}
-					ISOAPNode faultCodeNode = null;
+					ISOAPNode faultActorNode = null;
 					try
 					{
-						faultCodeNode = env.Parameters.get_ItemByName("faultactor", "");
+						faultActorNode = env.Parameters.get_ItemByName("faultactor", "");
 					}
 					catch (System.Exception)
 					{
@@ -165,9 +165,9 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 					// instead.
 					if (exceptionName == null || exceptionName.Equals(""))
 					{
-						if (faultCodeNode != null)
+						if (faultActorNode != null)
 						{
-							exceptionName = faultCodeNode.Value.ToString();
+							exceptionName = faultActorNode.Value.ToString();
 						}
 					}
 					// Each detail lookup is tried separately so one missing node doesn't drop the
