@@ -140,12 +140,12 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 			soap.Send(_URL, reqBody);
 
 			//parse response
-			String action = "";
+			String responseEncoding = "";
 			try
 			{
 				// Parse failures go to HandleException, where SOAP faults are decoded and anything
 				// else is rethrown.
-				env.Parse(soap, action);
+				env.Parse(soap, responseEncoding);
 			}
 			catch(Exception e)
 			{
@@ -230,10 +230,10 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 			soap.Send(_URL, reqBody);
 
 			//parse response
-			String action = "";
+			String responseEncoding = "";
 			try
 			{
-				env.Parse(soap, action);
+				env.Parse(soap, responseEncoding);
 			}
 			catch(Exception e)
 			{
