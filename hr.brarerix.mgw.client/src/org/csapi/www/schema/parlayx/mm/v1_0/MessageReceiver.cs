@@ -83,7 +83,7 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 			{
 				// A parse failure, including a SOAP fault, goes to HandleException, which always
 				// throws, so the code after it runs only on success.
-				reqEnv.Parse((object) it, responseEncoding);
+				reqEnv.Parse(it, responseEncoding);
 			}
 			catch (System.Exception e)
 			{
@@ -94,7 +94,7 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 				reqEnv.Serialize();
 				// Response part 0 is the SOAP envelope itself, so attachments start at index 1.
 				// For example, 3 parts give 2 attachments.
-				if ((System.Object) reqAttman.Response != null && reqAttman.Response.Count > 0)
+				if (reqAttman.Response != null && reqAttman.Response.Count > 0)
 				{
 					int length = reqAttman.Response.Count;
 					hr.brarerix.mgw.client.message.Attachment[] attachments = new hr.brarerix.mgw.client.message.Attachment[length - 1];
