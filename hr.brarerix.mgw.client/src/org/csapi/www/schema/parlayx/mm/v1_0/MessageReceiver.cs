@@ -68,14 +68,14 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 			CoAttachmentManager reqAttman = new CoAttachmentManagerClass();
 			reqAttman.Format = AttachmentFormat.SOAPMIMEAttachment;
 			reqEnv.Parameters.Create("messageRefIdentifier", messageRefId, null, "string", null);
-			IHTTPTransportAdv td = new HTTPTransportClass();
-			td.SOAPAction = "ReceiveMessage#getMessage";
+			IHTTPTransportAdv transport = new HTTPTransportClass();
+			transport.SOAPAction = "ReceiveMessage#getMessage";
 			// Authentication is added only when a username is set; a null password is then passed
 			// as given.
 			if (_username != null)
-				td.Authentication(_username, _password);
-			td.Timeout = _timeout;
-			reqAttman.Transport = (ISOAPTransport)td;
+				transport.Authentication(_username, _password);
+			transport.Timeout = _timeout;
+			reqAttman.Transport = (ISOAPTransport)transport;
 			ISOAPTransport it = (ISOAPTransport) reqAttman;
 			it.Send(_URL, reqEnv.Serialize());
 			System.String responseEncoding = "";
