@@ -244,7 +244,6 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 			CoSoapNode requestIdentifierNode = null;
 			CoSoapNode countNode = null;
 			CoSoapNode resultNode = null;
-			SendResult result = null;
 			try
 			{
 				resultNode = env.Parameters.get_ItemByName("result",null);
@@ -284,9 +283,8 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 						messageParts = Convert.ToInt32(countNode.Value);
 					}
 
-					result = new SendResult(new MessageId(System.Convert.ToString(requestIdentifierNode.Value),
+					return new SendResult(new MessageId(System.Convert.ToString(requestIdentifierNode.Value),
 							MessageId.MESSAGE_PORT), messageParts);
-					return result;
 				}
 			}
 			return null;
