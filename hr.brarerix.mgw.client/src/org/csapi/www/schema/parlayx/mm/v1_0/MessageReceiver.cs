@@ -68,14 +68,14 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 			CoAttachmentManager reqAttman = new CoAttachmentManagerClass();
 			reqAttman.Format = AttachmentFormat.SOAPMIMEAttachment;
 			reqEnv.Parameters.Create("messageRefIdentifier", messageRefId, null, "string", null);
-			IHTTPTransportAdv td = new HTTPTransportClass();
-			td.SOAPAction = "ReceiveMessage#getMessage";
+			IHTTPTransportAdv transport = new HTTPTransportClass();
+			transport.SOAPAction = "ReceiveMessage#getMessage";
 			// Authentication is added only when a username is set; a null password is then passed
 			// as given.
 			if (_username != null)
-				td.Authentication(_username, _password);
-			td.Timeout = _timeout;
-			reqAttman.Transport = (ISOAPTransport)td;
+				transport.Authentication(_username, _password);
+			transport.Timeout = _timeout;
+			reqAttman.Transport = (ISOAPTransport)transport;
 			ISOAPTransport it = (ISOAPTransport) reqAttman;
 			it.Send(_URL, reqEnv.Serialize());
 			System.String responseEncoding = "";
@@ -83,7 +83,7 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 			{
 				// A parse failure, including a SOAP fault, goes to HandleException, which always
 				// throws, so the code after it runs only on success.
-				reqEnv.Parse((object) it, responseEncoding);
+				reqEnv.Parse(it, responseEncoding);
 			}
 			catch (System.Exception e)
 			{
@@ -94,7 +94,7 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 				reqEnv.Serialize();
 				// Response part 0 is the SOAP envelope itself, so attachments start at index 1.
 				// For example, 3 parts give 2 attachments.
-				if ((System.Object) reqAttman.Response != null && reqAttman.Response.Count > 0)
+				if (reqAttman.Response != null && reqAttman.Response.Count > 0)
 				{
 					int length = reqAttman.Response.Count;
 					hr.brarerix.mgw.client.message.Attachment[] attachments = new hr.brarerix.mgw.client.message.Attachment[length - 1];
@@ -142,10 +142,10 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 					catch (System.Exception)
 					{
 					}
-					ISOAPNode faultCodeNode = null;
+					ISOAPNode faultActorNode = null;
 					try
 					{
-						faultCodeNode = env.Parameters.get_ItemByName("faultactor", "");
+						faultActorNode = env.Parameters.get_ItemByName("faultactor", "");
 					}
 					catch (System.Exception)
 					{
@@ -165,9 +165,9 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 					// instead.
 					if (exceptionName == null || exceptionName.Equals(""))
 					{
-						if (faultCodeNode != null)
+						if (faultActorNode != null)
 						{
-							exceptionName = faultCodeNode.Value.ToString();
+							exceptionName = faultActorNode.Value.ToString();
 						}
 					}
 					// Each detail lookup is tried separately so one missing node doesn't drop the

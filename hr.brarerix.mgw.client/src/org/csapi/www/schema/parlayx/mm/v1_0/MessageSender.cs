@@ -140,12 +140,12 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 			soap.Send(_URL, reqBody);
 
 			//parse response
-			String action = "";
+			String responseEncoding = "";
 			try
 			{
 				// Parse failures go to HandleException, where SOAP faults are decoded and anything
 				// else is rethrown.
-				env.Parse(soap, action);
+				env.Parse(soap, responseEncoding);
 			}
 			catch(Exception e)
 			{
@@ -230,10 +230,10 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 			soap.Send(_URL, reqBody);
 
 			//parse response
-			String action = "";
+			String responseEncoding = "";
 			try
 			{
-				env.Parse(soap, action);
+				env.Parse(soap, responseEncoding);
 			}
 			catch(Exception e)
 			{
@@ -244,7 +244,6 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 			CoSoapNode requestIdentifierNode = null;
 			CoSoapNode countNode = null;
 			CoSoapNode resultNode = null;
-			SendResult result = null;
 			try
 			{
 				resultNode = env.Parameters.get_ItemByName("result",null);
@@ -284,9 +283,8 @@ namespace org.csapi.www.schema.parlayx.mm.v1_0
 						messageParts = Convert.ToInt32(countNode.Value);
 					}
 
-					result = new SendResult(new MessageId(System.Convert.ToString(requestIdentifierNode.Value),
+					return new SendResult(new MessageId(System.Convert.ToString(requestIdentifierNode.Value),
 							MessageId.MESSAGE_PORT), messageParts);
-					return result;
 				}
 			}
 			return null;
