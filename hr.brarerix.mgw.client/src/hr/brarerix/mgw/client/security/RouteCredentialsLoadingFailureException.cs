@@ -16,14 +16,14 @@ namespace hr.brarerix.mgw.client.security
 		/// </summary>
 		public RouteCredentialsLoadingFailureException() : base() {}
 
-		public RouteCredentialsLoadingFailureException(String p0) : base(p0) {}
+		public RouteCredentialsLoadingFailureException(String message) : base(message) {}
 
 		/// <summary>
 		/// The cause-only form uses the type name as its message.
 		/// </summary>
-		public RouteCredentialsLoadingFailureException(Exception p0) : base("RouteCredentialsLoadingFailureException", p0) {}
+		public RouteCredentialsLoadingFailureException(Exception cause) : base("RouteCredentialsLoadingFailureException", cause) {}
 
-		public RouteCredentialsLoadingFailureException(String p0, Exception p1) : base(p0, p1) {}
+		public RouteCredentialsLoadingFailureException(String message, Exception cause) : base(message, cause) {}
 
 	}
 }
