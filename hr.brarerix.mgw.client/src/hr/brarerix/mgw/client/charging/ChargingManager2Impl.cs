@@ -1579,7 +1579,7 @@ namespace hr.brarerix.mgw.client.charging
                 System.Text.RegularExpressions.Match match = regex.Match(nameText);
                 // A failed match gives an empty string, not null. The null check below therefore
                 // never filters it, and the handler receives an empty name.
-                String exception = match.Groups["exName"].Value;
+                String exceptionName = match.Groups["exName"].Value;
                 
                 // The text starts as null. Appending to null in C# treats null as empty, so each
                 // optional part can be added independently.
@@ -1600,16 +1600,16 @@ namespace hr.brarerix.mgw.client.charging
                 {
                     // Looks up an element named after the extracted exception, for extra message
                     // text. Its absence is ignored.
-                    System.Xml.XmlNode textNode = doc.GetElementsByTagName(exception, "*")[0];
+                    System.Xml.XmlNode textNode = doc.GetElementsByTagName(exceptionName, "*")[0];
                     text += textNode.InnerText;
                 }
                 catch (Exception) { }
                 
-                if (exception != null)
+                if (exceptionName != null)
                 {
                     // The exception name selects the typed error, and the text serves as its
                     // message. The original SoapException is passed along as the cause.
-                    return hr.brarerix.mgw.client.exceptions.ExceptionHandler.ChargingHandleException(exception, text, ex);
+                    return hr.brarerix.mgw.client.exceptions.ExceptionHandler.ChargingHandleException(exceptionName, text, ex);
                 }
             }
             catch (Exception)
