@@ -117,7 +117,7 @@ namespace hr.brarerix.mgw.client.common
 
             set
             {
-                if ((System.Object)value == null || value.Trim().Length == 0)
+                if (value == null || value.Trim().Length == 0)
                 {
                     throw new System.ArgumentException("ServerURL can't be null or empty.");
                 }
@@ -198,7 +198,7 @@ namespace hr.brarerix.mgw.client.common
         /// </summary>
         protected void validateOriginatorAddresses(System.String orig)
         {
-            if ((System.Object)orig == null || orig.Length == 0)
+            if (orig == null || orig.Length == 0)
             {
                 throw new System.ArgumentException("Originator Address must be set but is null or empty.");
             }
@@ -206,14 +206,14 @@ namespace hr.brarerix.mgw.client.common
 
         protected void validateDestinationAddresses(System.String[] dest)
         {
-            if ((System.Object)dest == null || dest.Length == 0)
+            if (dest == null || dest.Length == 0)
             {
                 throw new System.ArgumentException("Destination Addresses must be set and have at least one value but are null or empty.");
             }
             // Every entry is checked, so one blank address rejects the whole send.
             for (int i = 0; i < dest.Length; i++)
             {
-                if ((System.Object)dest[i] == null || dest[i].Trim().Length == 0)
+                if (dest[i] == null || dest[i].Trim().Length == 0)
                 {
                     throw new System.ArgumentException("Destination Address must be set but is null or empty.");
                 }
@@ -240,7 +240,7 @@ namespace hr.brarerix.mgw.client.common
         /// </summary>
         protected System.String optional(System.String value)
         {
-            if ((System.Object)value == null)
+            if (value == null)
             {
                 return OPTIONAL_STRING_VALUE;
             }
