@@ -152,7 +152,7 @@ namespace hr.brarerix.mgw.client.common
                 // An empty password is accepted; only null is rejected.
                 if (value == null) throw new System.ArgumentNullException("Password must be set but is null.");
 
-                password = value.ToString();
+                password = value;
             }
 
         }
@@ -173,7 +173,7 @@ namespace hr.brarerix.mgw.client.common
             {
                 if (value == null) throw new System.ArgumentNullException("Username must be set but is null.");
 
-                username = value.ToString();
+                username = value;
             }
 
         }
