@@ -638,11 +638,11 @@ namespace hr.brarerix.mgw.client.message
 				// Looks up by local name in any namespace. A missing element makes the indexer
 				// return null and exits through the outer catch to a plain GatewayException.
 				XmlNode exNameNode = doc.GetElementsByTagName("exceptionName", "*")[0];
-				string raw2 = exNameNode.InnerXml;
+				string exceptionName = exNameNode.InnerXml;
 				// Keeps only the last dotted segment, for example "a.b.PolicyException" gives
 				// "PolicyException".
 				Regex regex = new Regex(@"^(\w+\.)*(?<exName>\w+)");
-				Match matchRes = regex.Match(raw2);
+				Match matchRes = regex.Match(exceptionName);
 				string faultCode = matchRes.Groups["exName"].Value;
 				// Group.Value is never null, so only the empty check matters; the SOAP actor is
 				// used as a fallback fault code.
