@@ -142,7 +142,7 @@ namespace hr.brarerix.mgw.client.message
 				
 				//convert Priority
 
-				MessagePriority ppriority = 
+				MessagePriority parlayXPriority = 
 				  ParlayXConverter.toParlayXMessagePriority(priority);
 
 				//convert addresses to EndUserIdentifiers
@@ -169,11 +169,11 @@ namespace hr.brarerix.mgw.client.message
 				LoggingManager.WriteLog("Calling remote 'sendMessage' operation at SendMessagePort: " +
 				  "message=" + message + " serviceAddress=" + serviceAddress + 
 				  " endUserAddresses=" + new ArrayList(endUserAddresses).ToString() + 
-				  " messagePriority=" + ppriority + " charging=" + charging,
+				  " messagePriority=" + parlayXPriority + " charging=" + charging,
 				  "Trace");
 				//call remote operation
 				string result = null;
-				// Priority is converted a second time here; the result is the same as ppriority,
+				// Priority is converted a second time here; the result is the same as parlayXPriority,
 				// which is used only for the log line.
 				result = port.sendMessage(euids, serviceAddress, 
 				  message.Subject,
