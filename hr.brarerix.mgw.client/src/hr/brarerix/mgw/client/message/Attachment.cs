@@ -200,10 +200,10 @@ namespace hr.brarerix.mgw.client.message {
 				// on with the next token. For example, a token without '=' makes IndexOf
 				// return -1, and Substring throws. The key ends at the first '=', so a value may hold '='.
 				try {
-					int lastIndexOfEqSign = cToken.IndexOf('=');
-					string cparameterKey = cToken.Substring(0, lastIndexOfEqSign);
-					string cparameterValue = cToken.Substring(lastIndexOfEqSign + 1,
-						cToken.Length - lastIndexOfEqSign - 1);
+					int eqSignIndex = cToken.IndexOf('=');
+					string cparameterKey = cToken.Substring(0, eqSignIndex);
+					string cparameterValue = cToken.Substring(eqSignIndex + 1,
+						cToken.Length - eqSignIndex - 1);
 					cparameterValue = cparameterValue.Trim();
 					if (cparameterValue[cparameterValue.Length - 1] == '"') {
 						cparameterValue = cparameterValue.Remove(cparameterValue.Length - 1, 1);
