@@ -44,9 +44,7 @@ namespace hr.brarerix.mgw.client.message.wap {
 
 			doc.AppendChild(siElement);
 
-			string retValue = doc.OuterXml.Trim();
-
-			return retValue;
+			return doc.OuterXml.Trim();
 		}
 
     /// <summary>
