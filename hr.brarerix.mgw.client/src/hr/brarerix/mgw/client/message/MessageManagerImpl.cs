@@ -341,9 +341,7 @@ namespace hr.brarerix.mgw.client.message
 				//create port
 				MessageReceiver port = createReceiveMessagePort(routeId);
 				//call remote operation
-				Attachment[] result = null;
-				result = port.getMessage(messageId);
-				return result;
+				return port.getMessage(messageId);
 
 			}
 			catch (GatewayException gErr)
