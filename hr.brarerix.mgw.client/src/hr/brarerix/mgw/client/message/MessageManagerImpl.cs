@@ -55,7 +55,7 @@ namespace hr.brarerix.mgw.client.message
 		/// Milliseconds, copied onto every binding created after it is set; bindings already built
 		/// keep their old value.
 		/// </summary>
-		private int timeout = 30000; // default 30 seconds
+		private int timeout = MessageManager2.DEFAULT_TIMEOUT; // default 30 seconds
 		/// <summary>
 		/// Maps a route ID to its MessageHandler. Keys are never null, because the any-route
 		/// registration is held in defaultListener instead.
