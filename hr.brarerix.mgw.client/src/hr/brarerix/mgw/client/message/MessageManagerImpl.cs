@@ -55,7 +55,7 @@ namespace hr.brarerix.mgw.client.message
 		/// Milliseconds, copied onto every binding created after it is set; bindings already built
 		/// keep their old value.
 		/// </summary>
-		private int timeout = 30000; // default 30 seconds
+		private int timeout = MessageManager2.DEFAULT_TIMEOUT; // default 30 seconds
 		/// <summary>
 		/// Maps a route ID to its MessageHandler. Keys are never null, because the any-route
 		/// registration is held in defaultListener instead.
@@ -142,7 +142,7 @@ namespace hr.brarerix.mgw.client.message
 				
 				//convert Priority
 
-				MessagePriority ppriority = 
+				MessagePriority parlayXPriority = 
 				  ParlayXConverter.toParlayXMessagePriority(priority);
 
 				//convert addresses to EndUserIdentifiers
@@ -169,11 +169,11 @@ namespace hr.brarerix.mgw.client.message
 				LoggingManager.WriteLog("Calling remote 'sendMessage' operation at SendMessagePort: " +
 				  "message=" + message + " serviceAddress=" + serviceAddress + 
 				  " endUserAddresses=" + new ArrayList(endUserAddresses).ToString() + 
-				  " messagePriority=" + ppriority + " charging=" + charging,
+				  " messagePriority=" + parlayXPriority + " charging=" + charging,
 				  "Trace");
 				//call remote operation
 				string result = null;
-				// Priority is converted a second time here; the result is the same as ppriority,
+				// Priority is converted a second time here; the result is the same as parlayXPriority,
 				// which is used only for the log line.
 				result = port.sendMessage(euids, serviceAddress, 
 				  message.Subject,
@@ -341,9 +341,7 @@ namespace hr.brarerix.mgw.client.message
 				//create port
 				MessageReceiver port = createReceiveMessagePort(routeId);
 				//call remote operation
-				Attachment[] result = null;
-				result = port.getMessage(messageId);
-				return result;
+				return port.getMessage(messageId);
 
 			}
 			catch (GatewayException gErr)
@@ -638,11 +636,11 @@ namespace hr.brarerix.mgw.client.message
 				// Looks up by local name in any namespace. A missing element makes the indexer
 				// return null and exits through the outer catch to a plain GatewayException.
 				XmlNode exNameNode = doc.GetElementsByTagName("exceptionName", "*")[0];
-				string raw2 = exNameNode.InnerXml;
+				string exceptionName = exNameNode.InnerXml;
 				// Keeps only the last dotted segment, for example "a.b.PolicyException" gives
 				// "PolicyException".
 				Regex regex = new Regex(@"^(\w+\.)*(?<exName>\w+)");
-				Match matchRes = regex.Match(raw2);
+				Match matchRes = regex.Match(exceptionName);
 				string faultCode = matchRes.Groups["exName"].Value;
 				// Group.Value is never null, so only the empty check matters; the SOAP actor is
 				// used as a fallback fault code.
