@@ -28,9 +28,9 @@ namespace hr.brarerix.mgw.client.message
 			if(image == null) {
 				throw new ArgumentNullException("image", "Binary content (image) must be set and can't be null.");
 			} // end of if ()
-			// The caller's array is stored as it is, and the cast does not copy it. Later changes
+			// The caller's array is stored as it is, not copied. Later changes
 			// the caller makes to it show up in Image and in what gets sent.
-			this.image = (byte []) image;
+			this.image = image;
 		  this.smsFormat = smsFormat;
 		}
 

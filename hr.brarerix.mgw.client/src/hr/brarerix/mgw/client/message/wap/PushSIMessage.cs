@@ -87,7 +87,7 @@ namespace hr.brarerix.mgw.client.message.wap
 
             // Every field is assigned before this point, because the document is built from this
             // instance.
-            string siXml = SIDocumentGenerator.buildDocumentXML(this).ToString();
+            string siXml = SIDocumentGenerator.buildDocumentXML(this);
             smsBytesList = encodeAsBinaryList(siXml);
             
         	// One attachment is created per segment, in segment order.
